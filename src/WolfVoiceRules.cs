@@ -37,7 +37,7 @@ namespace WebRtcVoice
             return CryptographicOperations.FixedTimeEquals(x, y);
         }
 
-        private static bool Uuid36(string s, out UUID id)
+        private static bool TryParseUuid36(string s, out UUID id)
         {
             id = UUID.Zero;
             return s != null && s.Length == 36 && UUID.TryParse(s, out id);
@@ -55,13 +55,13 @@ namespace WebRtcVoice
 
             if (channel.StartsWith("group-", StringComparison.Ordinal))
             {
-                if (!Uuid36(channel.Substring(6), out first))
+                if (!TryParseUuid36(channel.Substring(6), out first))
                     return WolfVoiceRoomKind.Unknown;
                 return WolfVoiceRoomKind.Group;
             }
             if (channel.StartsWith("conf-", StringComparison.Ordinal))
             {
-                if (!Uuid36(channel.Substring(5), out first))
+                if (!TryParseUuid36(channel.Substring(5), out first))
                     return WolfVoiceRoomKind.Unknown;
                 return WolfVoiceRoomKind.Conference;
             }
@@ -70,8 +70,8 @@ namespace WebRtcVoice
                 string rest = channel.Substring(6);
                 // Accepts only 36 + 1 + 36 = 73 characters with a dash at index 36, so "wchan-" is
                 // followed by two full-length UUIDs split at that dash.
-                if (rest.Length == 73 && rest[36] == '-' && Uuid36(rest.Substring(0, 36), out first) &&
-                    Uuid36(rest.Substring(37), out second))
+                if (rest.Length == 73 && rest[36] == '-' && TryParseUuid36(rest.Substring(0, 36), out first) &&
+                    TryParseUuid36(rest.Substring(37), out second))
                     return WolfVoiceRoomKind.WolfChat;
                 // Clears first when second fails to parse, so an Unknown result never carries a
                 // half-filled pair.
@@ -80,7 +80,7 @@ namespace WebRtcVoice
             }
             // Any other string must be a bare 36-character UUID; the prefix checks above come
             // first so prefixed rooms never reach this.
-            if (!Uuid36(channel, out first))
+            if (!TryParseUuid36(channel, out first))
                 return WolfVoiceRoomKind.Unknown;
             return WolfVoiceRoomKind.PrivateCall;
         }
